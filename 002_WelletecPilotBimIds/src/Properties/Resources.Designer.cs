@@ -75,7 +75,7 @@ namespace Welletec.Pilot.BimIds.Properties {
         }
         
         /// <summary>
-        ///   Ищет локализованную строка, похожую на {0} = {1} определено.
+        ///   Ищет локализованную строка, похожую на {0} определено.
         /// </summary>
         public static string AttributeDefinedDescription {
             get {
