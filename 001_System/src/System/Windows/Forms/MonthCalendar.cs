@@ -178,11 +178,11 @@ namespace System.Windows.Forms
     /// </summary>
     void UpdateSelectionRange()
     {
-      control.SelectedDates.Clear();
       DateTime start = SelectionStart;
       DateTime end = SelectionEnd;
+      control.SelectedDates.Clear();
       if (start >= MinDate && start <= MaxDate && end >= MinDate && end <= MaxDate && start <= end)
-        control.SelectedDates.AddRange(SelectionStart, SelectionEnd);
+        control.SelectedDates.AddRange(start, end);
     }
 
     /// <summary>

@@ -228,7 +228,8 @@ namespace System.Windows.Forms
             }
             set
             {
-                EditingCommands.ToggleBullets.Execute(null, control);
+                if (value != SelectionBullet)
+                    EditingCommands.ToggleBullets.Execute(null, control);
             }
         }
 

@@ -151,6 +151,7 @@ namespace System.Windows.Forms
                 cont.Height += Top - indicator.Top;
             }
             indicator.Dispose();
+            indicator = null;
             // Reports the resized control's new size, with x and y always 0.
             OnSplitterMoved(new SplitterEventArgs(0, 0, cont.Width, cont.Height));
         }

@@ -160,7 +160,12 @@ namespace System.Windows.Forms
       // The shortcut binding follows whether the item is in a loaded window.
       menuItem.Loaded += (s, e) => SetInputBinding(true);
       menuItem.Unloaded += (s, e) => SetInputBinding(false);
-      menuItem.Click += (s, e) => OnItemClicked();
+      menuItem.Click += (s, e) =>
+      {
+        // Marked handled so that parent items do not raise Click and ItemClicked again.
+        e.Handled = true;
+        OnItemClicked();
+      };
       menuItem.SubmenuOpened += (s, e) =>
       {
         // Marked handled so the routed event does not bubble up and raise parent items' drop-down

@@ -355,14 +355,16 @@ namespace System.Windows.Forms
     private void StartLabelEditTimer()
     {
       if (labelEditTimer == null)
+      {
         labelEditTimer = new Timer();
+        labelEditTimer.Tick += (s, e) =>
+        {
+          labelEditTimer.Stop();
+          selectedNodeAtMouseDown?.BeginEdit();
+        };
+      }
       labelEditTimer.Interval = SystemInformation.DoubleClickTime;
       labelEditTimer.Start();
-      labelEditTimer.Tick += (s, e) =>
-      {
-        labelEditTimer.Stop();
-        selectedNodeAtMouseDown?.BeginEdit();
-      };
     }
     
     private void StopLabelEditTimer()
