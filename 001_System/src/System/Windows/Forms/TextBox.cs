@@ -1,4 +1,3 @@
-using FastReport.Forms.WPF;
 using System;
 using System.Drawing;
 using System.Windows;

@@ -1,5 +1,4 @@
 using PresentationSource = System.Windows.PresentationSource;
-using FastReport.Forms.WPF;
 using System;
 using System.Drawing;
 using WinDrawing = System.Windows.Forms;
@@ -7,7 +6,7 @@ using Drawing = System.Drawing;
 using System.Windows.Media;
 using System.Windows;
 using System.Windows.Controls;
-using CustomControls = FastReport.Forms.WPF;
+using CustomControls = global::CustomControls;
 using Thumb = System.Windows.Controls.Primitives.Thumb;
 
 namespace System.Windows.Forms

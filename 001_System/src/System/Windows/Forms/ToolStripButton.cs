@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Media;
-using FastReport.Forms.WPF;
-using CustomControls = FastReport.Forms.WPF;
 
 namespace System.Windows.Forms
 {

@@ -1,6 +1,4 @@
-using FastReport.Forms.WPF;
 using System;
-using CustomControls = FastReport.Forms.WPF;
 
 namespace System.Windows.Forms
 {

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using WpfButtons = System.Windows.Forms.CustomControls;
+using WpfButtons = global::CustomControls;
 
 namespace System.Windows.Forms
 {

@@ -1,7 +1,8 @@
 using System.Drawing;
 using System.Windows.Media;
 using WpfAnimation = System.Windows.Media.Animation;
-using WpfButtons = System.Windows.Forms.CustomControls;
+using WpfButtons = global::CustomControls;
+using WpfControls = System.Windows;
 using WpfImage = System.Windows.Controls.Image;
 
 namespace System.Windows.Forms

@@ -1,4 +1,4 @@
-using WpfButtons = System.Windows.Forms.CustomControls;
+using WpfButtons = global::CustomControls;
 
 namespace System.Windows.Forms
 {

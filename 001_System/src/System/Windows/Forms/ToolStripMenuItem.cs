@@ -1,4 +1,5 @@
-using WpfButtons = System.Windows.Forms.CustomControls;
+using WpfButtons = global::CustomControls;
+using WpfControls = System.Windows;
 using Image = System.Windows.Controls.Image;
 
 namespace System.Windows.Forms

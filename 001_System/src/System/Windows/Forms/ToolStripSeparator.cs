@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using WpfControls = System.Windows;
 
 namespace System.Windows.Forms
 {

@@ -1,5 +1,6 @@
 using System.Windows.Controls;
-using WpfButtons = System.Windows.Forms.CustomControls;
+using WpfButtons = global::CustomControls;
+using WpfControls = System.Windows;
 
 namespace System.Windows.Forms
 {

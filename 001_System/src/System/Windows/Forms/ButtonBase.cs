@@ -1,0 +1,31 @@
+using System.Drawing;
+using WpfButtonBase = System.Windows.Controls.Primitives.ButtonBase;
+
+namespace System.Windows.Forms
+{
+    /// <summary>
+    /// Base of the controls over a WPF button; the button's Click is raised as Click.
+    /// </summary>
+    public class ButtonBase : Control
+    {
+        private ContentAlignment textAlign;
+
+        public ContentAlignment TextAlign
+        {
+            get => textAlign;
+            set
+            {
+                textAlign = value;
+                Helper.GetContentAlignment(value, out var horizontal, out var vertical);
+                control.HorizontalContentAlignment = horizontal;
+                control.VerticalContentAlignment = vertical;
+            }
+        }
+
+        protected void SetControl(WpfButtonBase button)
+        {
+            base.SetControl(button);
+            button.Click += (s, e) => OnClick(e);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace System.Windows.Forms
+{
+    /// <summary>
+    /// Specifies the state of a check-style control.
+    /// </summary>
+    public enum CheckState
+    {
+        Unchecked,
+        Checked,
+        Indeterminate
+    }
+}

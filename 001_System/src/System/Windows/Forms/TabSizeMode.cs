@@ -1,0 +1,12 @@
+namespace System.Windows.Forms
+{
+    /// <summary>
+    /// Specifies how the tabs of a tab control are sized.
+    /// </summary>
+    public enum TabSizeMode
+    {
+        Normal,
+        FillToRight,
+        Fixed
+    }
+}
