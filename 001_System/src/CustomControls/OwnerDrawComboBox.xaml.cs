@@ -15,8 +15,16 @@ namespace CustomControls
     /// Combo box that supports owner-drawn items.
     /// </summary>
     [System.ComponentModel.DesignTimeVisible(false)]
-    public class OwnerDrawComboBox : System.Windows.Controls.ComboBox
+    public partial class OwnerDrawComboBox : System.Windows.Controls.ComboBox
     {
+        /// <summary>
+        /// Loads the templates and item templates that SetOwnerDraw and SetDropDownList pick from.
+        /// </summary>
+        public OwnerDrawComboBox()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// SetOwnerDraw and SetDropDownList may be called in either order. Each checks the other's
         /// flag to choose the matching template.

@@ -1,5 +1,4 @@
 using System.Windows.Data;
-using System.Windows.Markup;
 
 namespace System.Windows.Forms
 {
@@ -39,28 +38,17 @@ namespace System.Windows.Forms
     }
 
     /// <summary>
-    /// columnIndex is fixed when the column is added.
+    /// columnIndex is fixed when the column is added. The first column shows the item with the
+    /// list view's item template: its image (PART_Image), its text (PART_TextBlock) and the box
+    /// that edits the label.
     /// </summary>
     internal void SetBinding(int columnIndex)
     {
       if (columnIndex == 0)
-        column.CellTemplate = cellTemplate;
+        column.CellTemplate = (DataTemplate)owner.control.Resources["ItemTemplate"];
       else
         column.DisplayMemberBinding = new Binding($"SubItems[{ columnIndex }].Text");
     }
-
-    /// <summary>
-    /// Parsed once and shared by every first column. ItemHitTest finds the text by the
-    /// PART_TextBlock name.
-    /// </summary>
-    static DataTemplate cellTemplate = (DataTemplate)XamlReader.Parse(
-      @"<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'>
-	<StackPanel Orientation=""Horizontal"" Margin=""2,1,2,1"">
-	<Image Source=""{Binding ImageSource}"" Width=""{Binding ImageSourceWidth}"" Height=""{Binding ImageSourceHeight}"" Margin=""0,0,4,0""/>
-	<TextBlock x:Name=""PART_TextBlock"" Text=""{Binding SubItems[0].Text}"" VerticalAlignment=""Center""/>
-	</StackPanel>
-	</DataTemplate>"
-);
 
     /// <summary>
     /// Initializes a new instance of the <see cref="T:System.Windows.Forms.ColumnHeader"></see> class.

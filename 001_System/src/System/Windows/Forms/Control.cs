@@ -436,7 +436,7 @@ namespace System.Windows.Forms
         {
             if (dock == DockStyle.Top || dock == DockStyle.Bottom || dock == DockStyle.Fill)
             {
-                control.HorizontalAlignment = HorizontalAlignment.Stretch;
+                control.HorizontalAlignment = Windows.HorizontalAlignment.Stretch;
                 control.ClearValue(FrameworkElement.WidthProperty);
             }
             if (dock == DockStyle.Left || dock == DockStyle.Right || dock == DockStyle.Fill)
@@ -479,7 +479,7 @@ namespace System.Windows.Forms
         {
             if (dock != DockStyle.None)
                 return;
-            control.HorizontalAlignment = HorizontalAlignment.Left;
+            control.HorizontalAlignment = Windows.HorizontalAlignment.Left;
             control.Margin = new Thickness(value / DpiScale, control.Margin.Top, control.Margin.Right, control.Margin.Bottom);
         }
 

@@ -13,7 +13,7 @@ namespace System.Windows.Forms
         /// </summary>
         public static void DrawVisualStyleBorder(Control control, Graphics graphics, Rectangle bounds)
         {
-            using (var pen = new Pen(control.Enabled ? SystemColors.ControlDark : SystemColors.ControlLight))
+            using (var pen = new Pen(control.Enabled ? Drawing.SystemColors.ControlDark : Drawing.SystemColors.ControlLight))
                 graphics.DrawRectangle(pen, bounds);
         }
     }

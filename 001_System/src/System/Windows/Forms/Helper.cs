@@ -45,10 +45,10 @@ namespace System.Windows.Forms
             return new SolidColorBrush(GetColor(color));
         }
 
-        public static void GetContentAlignment(ContentAlignment alignment, out HorizontalAlignment horizontal, out VerticalAlignment vertical)
+        public static void GetContentAlignment(ContentAlignment alignment, out Windows.HorizontalAlignment horizontal, out VerticalAlignment vertical)
         {
             var name = alignment.ToString();
-            horizontal = name.EndsWith("Left") ? HorizontalAlignment.Left : name.EndsWith("Right") ? HorizontalAlignment.Right : HorizontalAlignment.Center;
+            horizontal = name.EndsWith("Left") ? Windows.HorizontalAlignment.Left : name.EndsWith("Right") ? Windows.HorizontalAlignment.Right : Windows.HorizontalAlignment.Center;
             vertical = name.StartsWith("Top") ? VerticalAlignment.Top : name.StartsWith("Bottom") ? VerticalAlignment.Bottom : VerticalAlignment.Center;
         }
 

@@ -77,7 +77,7 @@ namespace System.Windows.Forms
 
             public int IndexOf(object item) => items.IndexOf(item);
 
-            public IEnumerator GetEnumerator() => items.GetEnumerator();
+            public IEnumerator GetEnumerator() => ((IEnumerable)items).GetEnumerator();
         }
     }
 }
