@@ -14,20 +14,15 @@ namespace CustomControls
         public static readonly DependencyProperty CheckOnClickProperty =
             DependencyProperty.Register("CheckOnClick", typeof(bool), typeof(ToolStripButton), new PropertyMetadata(false));
 
-        public static readonly DependencyProperty TextProperty =
-            DependencyProperty.Register("Text", typeof(string), typeof(ToolStripButton), new PropertyMetadata(string.Empty));
+        public static readonly DependencyProperty TextProperty = DropDownButtonBase.TextProperty.AddOwner(typeof(ToolStripButton));
 
-        public static readonly DependencyProperty ImageProperty =
-            DependencyProperty.Register("Image", typeof(ImageSource), typeof(ToolStripButton), new PropertyMetadata(null));
+        public static readonly DependencyProperty ImageProperty = DropDownButtonBase.ImageProperty.AddOwner(typeof(ToolStripButton));
 
-        public static readonly DependencyProperty ImageWidthProperty =
-            DependencyProperty.Register("ImageWidth", typeof(double), typeof(ToolStripButton), new PropertyMetadata(16D));
+        public static readonly DependencyProperty ImageWidthProperty = DropDownButtonBase.ImageWidthProperty.AddOwner(typeof(ToolStripButton));
 
-        public static readonly DependencyProperty ImageHeightProperty =
-            DependencyProperty.Register("ImageHeight", typeof(double), typeof(ToolStripButton), new PropertyMetadata(16D));
+        public static readonly DependencyProperty ImageHeightProperty = DropDownButtonBase.ImageHeightProperty.AddOwner(typeof(ToolStripButton));
 
-        public static readonly DependencyProperty IsVerticalProperty =
-            DependencyProperty.Register("IsVertical", typeof(bool), typeof(ToolStripButton), new PropertyMetadata(false));
+        public static readonly DependencyProperty IsVerticalProperty = DropDownButtonBase.IsVerticalProperty.AddOwner(typeof(ToolStripButton));
 
         public bool CheckOnClick
         {

@@ -9,11 +9,9 @@ namespace CustomControls
     [System.ComponentModel.DesignTimeVisible(false)]
     public partial class ToolStripLabel : System.Windows.Controls.Control
     {
-        public static readonly DependencyProperty TextProperty =
-            DependencyProperty.Register("Text", typeof(string), typeof(ToolStripLabel), new PropertyMetadata(string.Empty));
+        public static readonly DependencyProperty TextProperty = DropDownButtonBase.TextProperty.AddOwner(typeof(ToolStripLabel));
 
-        public static readonly DependencyProperty ImageProperty =
-            DependencyProperty.Register("Image", typeof(ImageSource), typeof(ToolStripLabel), new PropertyMetadata(null));
+        public static readonly DependencyProperty ImageProperty = DropDownButtonBase.ImageProperty.AddOwner(typeof(ToolStripLabel));
 
         public string Text
         {

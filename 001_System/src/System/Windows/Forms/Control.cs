@@ -23,10 +23,14 @@ namespace System.Windows.Forms
         {
             private readonly Control owner;
 
+            static PaintedControl()
+            {
+                BackgroundProperty.OverrideMetadata(typeof(PaintedControl), new FrameworkPropertyMetadata(SystemColors.ControlBrush, FrameworkPropertyMetadataOptions.AffectsRender));
+            }
+
             public PaintedControl(Control owner)
             {
                 this.owner = owner;
-                Background = SystemColors.ControlBrush;
             }
 
             protected override void OnRender(DrawingContext drawingContext)
@@ -359,24 +363,24 @@ namespace System.Windows.Forms
 
         /// <summary>
         /// Keeps the element, marks it with this control in Tag and routes its events here. The
-        /// state held here (dock, auto size) is applied to it again, as it may replace an earlier
-        /// element.
+        /// dock held here is applied to it again, as it may replace an earlier element.
         /// </summary>
         protected void SetControl(WpfControl c)
         {
-            // An element that another control already wraps keeps routing to that one; its
-            // clicks reach this control through the wrapper (see ToolStripItem.SetItemControl).
-            var routed = c.Tag is Control;
-            control = c;
-            c.Tag = this;
-            c.SizeChanged += Size_Changed;
-            if (!routed)
-                RouteEvents(c);
+            // The clicks of an element that another control already wraps reach this control
+            // through that one (see ToolStripItem.SetItemControl), so they are not routed twice.
+            if (c != control)
+            {
+                var wrapped = c.Tag is Control;
+                control = c;
+                c.Tag = this;
+                c.SizeChanged += Size_Changed;
+                RouteEvents(c, !wrapped);
+            }
             ApplyDock();
-            ResetAutoSizeValue();
         }
 
-        private void RouteEvents(WpfControl c)
+        private void RouteEvents(WpfControl c, bool clicks)
         {
             c.MouseEnter += (s, e) => OnMouseEnter(e);
             c.MouseLeave += (s, e) => OnMouseLeave(e);
@@ -419,7 +423,7 @@ namespace System.Windows.Forms
             };
             // Buttons click through ButtonBase and menu items through their own Click; any other
             // element clicks on a left release, handled by the element or not.
-            if (!(c is WpfButtonBase) && !(c is MenuItem))
+            if (clicks && !(c is WpfButtonBase) && !(c is MenuItem))
                 c.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler((s, e) => OnClick(e)), true);
             c.DragEnter += (s, e) => OnDragEnter(Helper.GetDragEventArgs(c, e));
             c.DragOver += (s, e) =>
@@ -631,11 +635,12 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Whether typed text is raised as KeyPress: any text is.
+        /// Whether typed text is raised as KeyPress: printable characters are; control keys such
+        /// as Return come as KeyDown.
         /// </summary>
         protected virtual bool CanPreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            return !string.IsNullOrEmpty(e.Text);
+            return !string.IsNullOrEmpty(e.Text) && !char.IsControl(e.Text[0]);
         }
 
         protected void OnClick(EventArgs e) => Click?.Invoke(this, e);

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -85,8 +84,8 @@ namespace System.Windows.Forms
                 fontStyle |= Drawing.FontStyle.Underline;
             if (strikeout)
                 fontStyle |= Drawing.FontStyle.Strikeout;
-            var name = family.FamilyNames.Values.FirstOrDefault() ?? family.Source;
-            return new Font(name, (float)(size * dpiScale * 72 / 96), fontStyle, GraphicsUnit.Point);
+            // The first family of a fallback list such as "Segoe UI, Arial".
+            return new Font(family.Source.Split(',')[0].Trim(), (float)(size * dpiScale * 72 / 96), fontStyle, GraphicsUnit.Point);
         }
 
         /// <summary>
