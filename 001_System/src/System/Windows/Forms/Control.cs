@@ -352,8 +352,6 @@ namespace System.Windows.Forms
         public event MouseEventHandler MouseMove;
         public event MouseEventHandler MouseDown;
         public event MouseEventHandler MouseUp;
-        public event KeyEventHandler KeyDown;
-        public event KeyEventHandler KeyUp;
         public event KeyPressEventHandler KeyPress;
         public event DragEventHandler DragEnter;
         public event DragEventHandler DragOver;
@@ -397,18 +395,6 @@ namespace System.Windows.Forms
                 if (c.IsMouseCaptured)
                     c.ReleaseMouseCapture();
                 OnMouseUp(Helper.GetMouseEventArgs(c, e));
-            };
-            c.KeyDown += (s, e) =>
-            {
-                var args = Helper.GetKeyEventArgs(e);
-                OnKeyDown(args);
-                e.Handled |= args.Handled;
-            };
-            c.KeyUp += (s, e) =>
-            {
-                var args = Helper.GetKeyEventArgs(e);
-                OnKeyUp(args);
-                e.Handled |= args.Handled;
             };
             c.PreviewTextInput += (s, e) =>
             {
@@ -660,10 +646,6 @@ namespace System.Windows.Forms
         protected virtual void OnMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
 
         protected virtual void OnMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
-
-        protected void OnKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
-
-        protected void OnKeyUp(KeyEventArgs e) => KeyUp?.Invoke(this, e);
 
         protected virtual void OnKeyPress(KeyPressEventArgs e) => KeyPress?.Invoke(this, e);
 
