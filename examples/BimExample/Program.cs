@@ -23,7 +23,7 @@ else if (args.Length == 2 && args[0] == "ids")
         foreach (var (name, json, _) in model.Applicability)
             Console.WriteLine($"  applies to: {name}\n    {json}");
         foreach (var (name, json, cardinality) in model.Requirements)
-            Console.WriteLine($"  requires ({cardinality?.ToString() ?? "no cardinality"}): {name}\n    {json}");
+            Console.WriteLine($"  requires ({cardinality?.RelatedFacetCardinality.ToString() ?? "no cardinality"}): {name}\n    {json}");
     }
 }
 else

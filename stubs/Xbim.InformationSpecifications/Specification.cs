@@ -38,8 +38,6 @@ namespace Xbim.InformationSpecifications
         {
             RelatedFacetCardinality = cardinality;
         }
-
-        public override string ToString() => RelatedFacetCardinality.ToString();
     }
 }
 

@@ -117,7 +117,6 @@ namespace System.Windows.Forms
             this.comboBox = comboBox;
             SetControl(comboBox);
             Items = new ListControl.ObjectCollection(comboBox.Items);
-            maxDropDownItems = 8;
             DropDownStyle = ComboBoxStyle.DropDown;
             comboBox.SelectionChanged += (s, e) =>
             {
