@@ -22,6 +22,19 @@ namespace System.Windows.Forms
             }
         }
 
+        /// <summary>
+        /// The text is what the WPF button shows.
+        /// </summary>
+        public override string Text
+        {
+            get => base.Text;
+            set
+            {
+                base.Text = value;
+                ((WpfButtonBase)control).Content = value;
+            }
+        }
+
         protected void SetControl(WpfButtonBase button)
         {
             base.SetControl(button);

@@ -12,11 +12,11 @@ namespace System.Windows.Forms
         /// <summary>
         /// Lays out children by Dock, from the last child to the first: each docked child takes
         /// its edge of the space the later ones left, Fill takes what remains. A child without
-        /// Dock is placed by its Left and Top (its margin) over the whole panel.
+        /// Dock stands at its Left and Top (its margin) with its own size.
         /// </summary>
         internal class LayoutPanel : WpfPanel
         {
-            private static DockStyle DockOf(UIElement child) => ((child as FrameworkElement)?.Tag as Control)?.Dock ?? DockStyle.None;
+            private static DockStyle DockOf(UIElement child) => ((child as FrameworkElement)?.Tag as Control)?.dock ?? DockStyle.None;
 
             protected override Windows.Size MeasureOverride(Windows.Size availableSize)
             {
@@ -76,7 +76,7 @@ namespace System.Windows.Forms
                             child.Arrange(rest);
                             break;
                         default:
-                            child.Arrange(new Rect(finalSize));
+                            child.Arrange(new Rect(child.DesiredSize));
                             break;
                     }
                 }

@@ -37,10 +37,11 @@ namespace System.Windows.Forms
             {
                 base.OnRender(drawingContext);
                 drawingContext.DrawRectangle(Background, null, new Rect(RenderSize));
-                var scale = Helper.GetDpiScale(this);
-                // Painted in pixels, then drawn into the element's units.
-                var width = (int)(ActualWidth * scale);
-                var height = (int)(ActualHeight * scale);
+                // Painted in pixels at the size being rendered, which OnPaint reads as Width and
+                // Height: SizeChanged comes only after the arrange pass in which this runs.
+                owner.TakeLayoutSize();
+                var width = owner.size.Width;
+                var height = owner.size.Height;
                 if (width <= 0 || height <= 0)
                     return;
                 using (var bitmap = new Drawing.Bitmap(width, height))
@@ -147,13 +148,22 @@ namespace System.Windows.Forms
         }
 
         private Control parent;
-        private DockStyle dock;
+        /// <summary>
+        /// The dock that the parent lays the element out by; a Dock override such as
+        /// ShadowControl's may give Dock another meaning.
+        /// </summary>
+        internal DockStyle dock;
         private bool autoSize;
         private string text;
         private BorderStyle borderStyle;
         private int layoutSuspended;
         /// <summary>
-        /// The pixel size of the element's last layout, taken in Size_Changed and Refresh.
+        /// Whether a Left or Top was set, which pins the element to its parent's top left.
+        /// </summary>
+        private bool located;
+        /// <summary>
+        /// The pixel size of the element's last layout, taken in Size_Changed, Refresh and
+        /// before each paint.
         /// </summary>
         private Drawing.Size size;
         private Drawing.Rectangle boundsBeforeDpiChange;
@@ -385,8 +395,9 @@ namespace System.Windows.Forms
             c.MouseMove += (s, e) => OnMouseMove(Helper.GetMouseEventArgs(c, e));
             c.MouseDown += (s, e) =>
             {
-                // The mouse stays with the control until the button is released, as in Forms.
-                if (e.ChangedButton == MouseButton.Left)
+                // The mouse stays with the innermost control that took the press until the button
+                // is released, as in Forms; the ancestors on the press's route leave it there.
+                if (e.ChangedButton == MouseButton.Left && Mouse.Captured == null)
                     c.CaptureMouse();
                 OnMouseDown(Helper.GetMouseEventArgs(c, e));
             };
@@ -469,6 +480,7 @@ namespace System.Windows.Forms
         {
             if (dock != DockStyle.None)
                 return;
+            located = true;
             control.HorizontalAlignment = Windows.HorizontalAlignment.Left;
             control.Margin = new Thickness(value / DpiScale, control.Margin.Top, control.Margin.Right, control.Margin.Bottom);
         }
@@ -477,6 +489,7 @@ namespace System.Windows.Forms
         {
             if (dock != DockStyle.None)
                 return;
+            located = true;
             control.VerticalAlignment = VerticalAlignment.Top;
             control.Margin = new Thickness(control.Margin.Left, value / DpiScale, control.Margin.Right, control.Margin.Bottom);
         }
@@ -507,11 +520,11 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Scales the position, the size set and the font set by the factors.
+        /// Scales the position set, the size set and the font set by the factors.
         /// </summary>
         protected virtual void ScaleCore(float dx, float dy)
         {
-            if (dock == DockStyle.None)
+            if (dock == DockStyle.None && located)
                 Location = new Drawing.Point((int)Math.Round(Left * dx), (int)Math.Round(Top * dy));
             if (!double.IsNaN(control.Width))
                 Width = (int)Math.Round(Width * dx);
@@ -534,12 +547,12 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Puts back the pixel bounds and font kept before the change, then scales them by the
-        /// factor.
+        /// Puts back the position, size and font set, as kept before the change, then scales them
+        /// by the factor.
         /// </summary>
         internal void AfterDpiChange(float rescale)
         {
-            if (dock == DockStyle.None)
+            if (dock == DockStyle.None && located)
                 Location = boundsBeforeDpiChange.Location;
             if (!double.IsNaN(control.Width))
                 Width = boundsBeforeDpiChange.Width;
@@ -602,8 +615,13 @@ namespace System.Windows.Forms
         /// </summary>
         public void Refresh()
         {
-            size = new Drawing.Size((int)Math.Round(control.ActualWidth * DpiScale), (int)Math.Round(control.ActualHeight * DpiScale));
+            TakeLayoutSize();
             control.InvalidateVisual();
+        }
+
+        private void TakeLayoutSize()
+        {
+            size = new Drawing.Size((int)Math.Round(control.ActualWidth * DpiScale), (int)Math.Round(control.ActualHeight * DpiScale));
         }
 
         public void SuspendLayout()
@@ -622,7 +640,7 @@ namespace System.Windows.Forms
 
         /// <summary>
         /// Whether typed text is raised as KeyPress: printable characters are; control keys such
-        /// as Return come as KeyDown.
+        /// as Return are not, and a control that wants them raises them itself (TextBox does).
         /// </summary>
         protected virtual bool CanPreviewTextInput(object sender, TextCompositionEventArgs e)
         {

@@ -27,8 +27,9 @@ namespace System.Windows.Forms
             Padding = new Padding(6, 0, 6, 0);
 
             // The base constructor runs first, so its Dock = Top and (0,0,1,1) border are replaced
-            // by the values below.
+            // by the values below. With AutoSize off the strip keeps the Forms default height.
             AutoSize = false;
+            Height = 22;
             control.BorderThickness = new Thickness(0);
         }
 
