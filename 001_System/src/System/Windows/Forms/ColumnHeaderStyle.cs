@@ -1,12 +1,13 @@
 namespace System.Windows.Forms
 {
     /// <summary>
-    /// Specifies how list view column headers behave.
+    /// Specifies how list view column headers behave. Clickable is the first member, so a new
+    /// list view's HeaderStyle reads Clickable, as in Forms.
     /// </summary>
     public enum ColumnHeaderStyle
     {
-        None,
+        Clickable,
         Nonclickable,
-        Clickable
+        None
     }
 }

@@ -174,13 +174,15 @@ namespace System.Windows.Forms
     /// Clears the calendar's selection, then selects start through end only when both lie within
     /// MinDate..MaxDate and start is not after end. Otherwise nothing is left selected. When
     /// setting both ends, a first call can see start after end and select nothing; the second call
-    /// then applies the range.
+    /// then applies the range. Clear's change event empties the fields, so they are put back.
     /// </summary>
     void UpdateSelectionRange()
     {
       DateTime start = SelectionStart;
       DateTime end = SelectionEnd;
       control.SelectedDates.Clear();
+      selectionStart = start;
+      selectionEnd = end;
       if (start >= MinDate && start <= MaxDate && end >= MinDate && end <= MaxDate && start <= end)
         control.SelectedDates.AddRange(start, end);
     }

@@ -277,11 +277,10 @@ namespace System.Windows.Forms
         #region Private Methods
         private string GetFormat(RichTextBoxStreamType fileType)
         {
-            // RichText and RichNoOleObjs both map to RTF, and UnicodePlainText maps to Unicode
-            // text. Every other value maps to plain Text.
+            // RichText and RichNoOleObjs both map to RTF. Every other value, UnicodePlainText too,
+            // maps to plain Text, the only text format that WPF's Load and Save take.
             return fileType == RichTextBoxStreamType.RichText ? DataFormats.Rtf :
                 fileType == RichTextBoxStreamType.RichNoOleObjs ? DataFormats.Rtf :
-                fileType == RichTextBoxStreamType.UnicodePlainText ? DataFormats.UnicodeText :
                 DataFormats.Text;
         }
         #endregion Private Methods

@@ -644,8 +644,10 @@ namespace System.Windows.Forms
             return;
           }
 
-          // Ancestors are expanded so the next level's containers can be generated.
+          // Ancestors are expanded, and laid out at once, so the next level's containers are
+          // generated before they are looked up.
           item.IsExpanded = true;
+          item.UpdateLayout();
           currentContainer = item;
         }
       }
