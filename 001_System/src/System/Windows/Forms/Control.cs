@@ -388,15 +388,38 @@ namespace System.Windows.Forms
             ApplyDock();
         }
 
+        /// <summary>
+        /// The args of the last mouse event that a Forms element took, and that element. Down, move
+        /// and up events bubble, and WPF raises the left release on every element of its route, so
+        /// only the innermost Forms element on the route, the first to see the args, raises them;
+        /// the Forms ancestors see the same args and leave them. Controls that share an element
+        /// (a tool strip item and the control it wraps) all raise them.
+        /// </summary>
+        private static (RoutedEventArgs, WpfControl) taken;
+
+        private static bool Takes(WpfControl c, RoutedEventArgs e)
+        {
+            if (taken.Item1 == e && taken.Item2 != c)
+                return false;
+            taken = (e, c);
+            return true;
+        }
+
         private void RouteEvents(WpfControl c, bool clicks)
         {
             c.MouseEnter += (s, e) => OnMouseEnter(e);
             c.MouseLeave += (s, e) => OnMouseLeave(e);
-            c.MouseMove += (s, e) => OnMouseMove(Helper.GetMouseEventArgs(c, e));
+            c.MouseMove += (s, e) =>
+            {
+                if (Takes(c, e))
+                    OnMouseMove(Helper.GetMouseEventArgs(c, e));
+            };
             c.MouseDown += (s, e) =>
             {
+                if (!Takes(c, e))
+                    return;
                 // The mouse stays with the innermost control that took the press until the button
-                // is released, as in Forms; the ancestors on the press's route leave it there.
+                // is released, unless an element inside it holds the mouse already.
                 if (e.ChangedButton == MouseButton.Left && Mouse.Captured == null)
                     c.CaptureMouse();
                 OnMouseDown(Helper.GetMouseEventArgs(c, e));
@@ -405,7 +428,8 @@ namespace System.Windows.Forms
             {
                 if (c.IsMouseCaptured)
                     c.ReleaseMouseCapture();
-                OnMouseUp(Helper.GetMouseEventArgs(c, e));
+                if (Takes(c, e))
+                    OnMouseUp(Helper.GetMouseEventArgs(c, e));
             };
             c.PreviewTextInput += (s, e) =>
             {
@@ -419,9 +443,13 @@ namespace System.Windows.Forms
                 }
             };
             // Buttons click through ButtonBase and menu items through their own Click; any other
-            // element clicks on a left release, handled by the element or not.
-            if (clicks && !(c is WpfButtonBase) && !(c is MenuItem))
-                c.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler((s, e) => OnClick(e)), true);
+            // element clicks on a left release, handled by the element or not. Every element takes
+            // the release, so that its Forms ancestors do not click.
+            c.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler((s, e) =>
+            {
+                if (Takes(c, e) && clicks && !(c is WpfButtonBase) && !(c is MenuItem))
+                    OnClick(e);
+            }), true);
             c.DragEnter += (s, e) => OnDragEnter(Helper.GetDragEventArgs(c, e));
             c.DragOver += (s, e) =>
             {

@@ -27,8 +27,8 @@ namespace System.Windows.Forms
         // Control | S.
         var cvt = ComponentModel.TypeDescriptor.GetConverter(value);
         menuItem.InputGestureText = cvt.ConvertToString(value);
-        // Binds at once only if the item is already in a window; otherwise the Loaded handler
-        // binds it.
+        // Binds at once only if the item is already in a window; otherwise the Loaded handler of
+        // the item on the strip binds it.
         SetInputBinding(true);
       }
     }
@@ -60,7 +60,8 @@ namespace System.Windows.Forms
 
     /// <summary>
     /// Attaches to at most one window and only for a real shortcut. Unloaded detaches it, so the
-    /// next Loaded can bind to a new window.
+    /// next Loaded can bind to a new window. Items in a drop-down follow the item on the strip:
+    /// their popup loads them only while it is open.
     /// </summary>
     internal void SetInputBinding(bool set)
     {
@@ -80,6 +81,13 @@ namespace System.Windows.Forms
         inputBindingWindow.PreviewKeyDown -= MenuItem_PreviewKeyDown;
         inputBindingWindow = null;
       }
+    }
+
+    private void SetInputBindings(bool set)
+    {
+      SetInputBinding(set);
+      foreach (var item in DropDownItems)
+        (item as ToolStripMenuItem)?.SetInputBindings(set);
     }
 
     internal override void AddChild(Control child)
@@ -158,9 +166,10 @@ namespace System.Windows.Forms
       this.SetControl(menuItem);
       menuItem.HorizontalAlignment = WpfControls.HorizontalAlignment.Stretch;
       menuItem.VerticalAlignment = WpfControls.VerticalAlignment.Stretch;
-      // The shortcut binding follows whether the item is in a loaded window.
-      menuItem.Loaded += (s, e) => SetInputBinding(true);
-      menuItem.Unloaded += (s, e) => SetInputBinding(false);
+      // The shortcut bindings follow whether the item's strip is in a loaded window; an item in a
+      // drop-down is bound with the item above it.
+      menuItem.Loaded += (s, e) => { if (!(menuItem.Parent is WpfControls.Controls.MenuItem)) SetInputBindings(true); };
+      menuItem.Unloaded += (s, e) => { if (!(menuItem.Parent is WpfControls.Controls.MenuItem)) SetInputBindings(false); };
       menuItem.Click += (s, e) =>
       {
         // Marked handled so that parent items do not raise Click and ItemClicked again.
