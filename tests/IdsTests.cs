@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -13,10 +14,10 @@ public class IdsTests
 
     private static JsonElement Root(string json) => JsonDocument.Parse(json).RootElement;
 
-    private static string WriteIds(string rootAttributes)
+    private static string WriteIds(string rootAttributes, string specifications = "")
     {
         var path = Path.GetTempFileName();
-        File.WriteAllText(path, $"<ids xmlns=\"http://standards.buildingsmart.org/IDS\" {rootAttributes}><specifications/></ids>");
+        File.WriteAllText(path, $"<ids xmlns=\"http://standards.buildingsmart.org/IDS\" {rootAttributes}><specifications>{specifications}</specifications></ids>");
         return path;
     }
 
@@ -69,6 +70,32 @@ public class IdsTests
         Assert.Equal("AND", range.GetProperty("Operator").GetString());
         Assert.Equal(new[] { "LessThan:1", "GreaterThanOrEqual:0.1" },
             range.GetProperty("Expressions").EnumerateArray().Select(e => $"{e.GetProperty("Operator").GetString()}:{e.GetProperty("Value").GetDouble()}"));
+    }
+
+    [Fact]
+    public void RealBoundsAreReadInvariantlyUnderACommaCulture()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var range = Root(IdsParser.LoadAndParse(new FileInfo(Sample))[0].Requirements[1].value).GetProperty("Groups")[0];
+            Assert.Equal(new[] { 1, 0.1 }, range.GetProperty("Expressions").EnumerateArray().Select(e => e.GetProperty("Value").GetDouble()));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void DurationAttributeValueIsMatchedAsText()
+    {
+        var path = WriteIds("xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"", "<specification name=\"Tasks\"><applicability/><requirements><attribute><name><simpleValue>Duration</simpleValue></name>"
+            + "<value><xs:restriction base=\"xs:duration\"><xs:enumeration value=\"P2D\"/></xs:restriction></value></attribute></requirements></specification>");
+
+        var expression = Root(Assert.Single(Assert.Single(IdsParser.LoadAndParse(new FileInfo(path))).Requirements).value).GetProperty("Expressions")[0];
+        Assert.Equal(("String", "P2D"), (expression.GetProperty("DataType").GetString(), expression.GetProperty("Value").GetString()));
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using Welletec.Pilot.Bim.Search.SDK.SearchExpressions;
 using Welletec.Pilot.Bim.Search.SDK.Serialization;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xbim.InformationSpecifications;
@@ -350,10 +351,10 @@ namespace Welletec.Pilot.BimIds
 
         private static T GetSingleValue<T>(IBimIdsSingeValue value) where T : IComparable
         {
-            // Convert.ChangeType uses the current culture and can throw a format, cast or overflow
-            // exception. When a double is converted to long it is rounded to nearest with ties to
-            // even, so 2.5 becomes 2 and 3.5 becomes 4.
-            return (T)Convert.ChangeType(value.Value, typeof(T));
+            // Convert.ChangeType uses the invariant culture, as IDS values are written, and can
+            // throw a format, cast or overflow exception. When a double is converted to long it is
+            // rounded to nearest with ties to even, so 2.5 becomes 2 and 3.5 becomes 4.
+            return (T)Convert.ChangeType(value.Value, typeof(T), CultureInfo.InvariantCulture);
         }
 
         private static PropertyDataType GetTypeFromRestriction(NetTypeName netTypeName)
@@ -364,7 +365,7 @@ namespace Welletec.Pilot.BimIds
                 NetTypeName.Integer => PropertyDataType.Integer,
                 NetTypeName.Floating or NetTypeName.Double => PropertyDataType.Real,
                 NetTypeName.Date or NetTypeName.DateTime or NetTypeName.Time => PropertyDataType.DateTime,
-                NetTypeName.Duration => PropertyDataType.Integer,
+                NetTypeName.Duration => PropertyDataType.String,
                 NetTypeName.String or NetTypeName.Decimal or NetTypeName.Uri => PropertyDataType.String,
                 _ => PropertyDataType.String
             };
