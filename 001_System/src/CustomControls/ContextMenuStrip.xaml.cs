@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
@@ -110,6 +111,10 @@ namespace CustomControls
             ToolStrip toolStrip = Template.FindName("ToolBar", this) as ToolStrip;
             if (toolStrip != null)
             {
+                // The quick-access items left the menu at an earlier opening. While none is back,
+                // the buttons built then stay, and so does the raised offset.
+                if (toolStrip.Items.Count > 0 && !Items.OfType<ToolStripMenuItem>().Any(m => m.Tag is System.Windows.Forms.ToolStripMenuItem tsMenuItem && tsMenuItem.QatItem))
+                    return;
                 // The toolbar is rebuilt from scratch on each call, so buttons from an earlier
                 // opening do not pile up.
                 toolStrip.Items.Clear();

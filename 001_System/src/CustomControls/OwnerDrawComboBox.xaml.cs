@@ -23,6 +23,11 @@ namespace CustomControls
         public OwnerDrawComboBox()
         {
             InitializeComponent();
+            Unloaded += (s, e) =>
+            {
+                measureGraphics?.Dispose();
+                measureGraphics = null;
+            };
         }
 
         /// <summary>
@@ -40,7 +45,7 @@ namespace CustomControls
             get
             {
                 // Created on first use from the screen (hwnd zero) and reused for every
-                // MeasureItem call for the life of the control.
+                // MeasureItem call until the control is unloaded, which disposes it.
                 return measureGraphics ?? (measureGraphics = System.Drawing.Graphics.FromHwnd(IntPtr.Zero));
             }
         }

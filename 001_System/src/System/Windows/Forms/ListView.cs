@@ -23,6 +23,11 @@ namespace System.Windows.Forms
     /// </summary>
     ListViewItem selectedItemAtMouseDown;
     /// <summary>
+    /// The item under the press, or null when it went to a scroll bar, a column header or empty
+    /// space. Only a press on an item drags, once: starting the drag clears it.
+    /// </summary>
+    ListViewItem itemAtMouseDown;
+    /// <summary>
     /// The item whose label is being edited, or null. BeginEdit sets it and EndEdit resets it to
     /// null.
     /// </summary>
@@ -865,6 +870,7 @@ namespace System.Windows.Forms
       {
         mouseMoved = false;
         selectedItemAtMouseDown = SelectedItems.Count == 1 ? SelectedItems[0] : null;
+        itemAtMouseDown = ItemHitTest(e.GetPosition(control));
         if (e.ClickCount == 2)
           doubleClicked = true;
       };
@@ -876,14 +882,15 @@ namespace System.Windows.Forms
           ItemActivate?.Invoke(this, e);
       };
 
-      // Raises ItemDrag on every move event made over an item with the left button down.
+      // Raises ItemDrag on every move event made over an item with the left button down, after a
+      // press on an item that started no drag of the selection.
       // mouseMoved is set even off an item, so the following release is not treated as a click.
       control.MouseMove += (sender, e) =>
       {
         if (e.LeftButton == Input.MouseButtonState.Pressed)
         {
           var item = ItemHitTest(e.GetPosition(control));
-          if (item != null)
+          if (item != null && itemAtMouseDown != null)
             OnItemDrag(new ItemDragEventArgs(MouseButtons.Left, item));
           mouseMoved = true;
         }
@@ -924,15 +931,16 @@ namespace System.Windows.Forms
         }
       };
 
-      // Drags the first selected item. The data is keyed by the ListViewItem type, and the only
-      // allowed effect is Move.
+      // After a press on an item, drags the first selected item. The data is keyed by the
+      // ListViewItem type, and the only allowed effect is Move.
       control.PreviewMouseMove += (s, e) =>
       {
-        if (e.LeftButton == System.Windows.Input.MouseButtonState.Pressed && SelectedItems.Count > 0)
+        if (e.LeftButton == System.Windows.Input.MouseButtonState.Pressed && itemAtMouseDown != null && SelectedItems.Count > 0)
         {
           var item = SelectedItems[0];
           if (item != null)
           {
+            itemAtMouseDown = null;
             OnItemDrag(new ItemDragEventArgs(MouseButtons.Left, item));   // call before DoDragDrop, as it waits until operation ends
             System.Windows.DragDrop.DoDragDrop(control, new System.Windows.DataObject(typeof(ListViewItem), item), System.Windows.DragDropEffects.Move);
           }

@@ -124,9 +124,12 @@ namespace System.Windows.Forms
             int prevIndex = 0;
 
             // Selecting is raised after WPF has already changed the selection, so cancelling means
-            // switching back. The switch back fires this handler again for the previous tab.
+            // switching back. The switch back fires this handler again for the previous tab. A
+            // selection change of a combo box or list on a page bubbles here too and is skipped.
             control.SelectionChanged += (object sender, System.Windows.Controls.SelectionChangedEventArgs e) =>
             {
+                if (e.OriginalSource != control)
+                    return;
                 TabControlCancelEventArgs args = new TabControlCancelEventArgs(SelectedTab, SelectedIndex, false, TabControlAction.Selecting);
                 OnSelecting(args);
                 if (args.Cancel)

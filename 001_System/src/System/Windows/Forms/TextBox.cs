@@ -105,7 +105,7 @@ namespace System.Windows.Forms
         public string SelectedText { get => textBox.SelectedText; set => textBox.SelectedText = value; }
 
         /// <summary>
-        /// Only the flag is stored while single-line; it takes effect when Multiline becomes true.
+        /// While single-line, true is only stored; it takes effect when Multiline becomes true.
         /// </summary>
         public bool WordWrap
         {
@@ -113,7 +113,7 @@ namespace System.Windows.Forms
             set
             {
                 wordWrap = value;
-                if(Multiline)
+                if(Multiline || !value)
                     textBox.TextWrapping = value ? TextWrapping.Wrap : TextWrapping.NoWrap;
             }
         }
@@ -300,8 +300,14 @@ namespace System.Windows.Forms
 
             WordWrap = true;
 
-            // Every change sets Modified, including changes made through the Text setter.
+            // Every change sets Modified, including changes made through the Text setter, in the
+            // text box and in the password box alike.
             textBox.TextChanged += (object sender, System.Windows.Controls.TextChangedEventArgs e) =>
+            {
+                Modified = true;
+                OnTextChanged(e);
+            };
+            passwordBox.PasswordChanged += (object sender, RoutedEventArgs e) =>
             {
                 Modified = true;
                 OnTextChanged(e);

@@ -57,10 +57,11 @@ namespace System.Windows.Forms
         {
             base.SetControl(control);
             this.control = control;
-            // Only Checked and Unchecked are forwarded, so moving to the indeterminate state
-            // raises no CheckedChanged.
+            // The indeterminate state reads as unchecked, so moving to it raises CheckedChanged
+            // as Checked and Unchecked do.
             control.Checked += (sender, e) => OnCheckedChanged(e);
             control.Unchecked += (sender, e) => OnCheckedChanged(e);
+            control.Indeterminate += (sender, e) => OnCheckedChanged(e);
             TextAlign = Drawing.ContentAlignment.MiddleLeft;
         }
     }

@@ -19,6 +19,10 @@ namespace System.Windows.Forms
     {
         ImageList imageList;
         ToolStripRenderer renderer;
+        /// <summary>
+        /// The grip whose drag is set up, so that a later Loaded adds no second set of handlers.
+        /// </summary>
+        Thumb dragThumb;
 
         protected CustomControls::ToolStrip control
         {
@@ -91,8 +95,9 @@ namespace System.Windows.Forms
 
         void SetupThumbDrag(Thumb thumb)
         {
-            if (thumb == null)
+            if (thumb == null || thumb == dragThumb)
                 return;
+            dragThumb = thumb;
 
             // Positions are taken relative to the thumb, which moves with the strip. Each delta is
             // therefore the movement since the last update.

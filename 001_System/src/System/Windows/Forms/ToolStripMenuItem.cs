@@ -147,6 +147,9 @@ namespace System.Windows.Forms
         }
         image.Source = ImageSource;
       }
+      // With no image source left, the icon shows nothing.
+      else if (image != null)
+        image.Source = null;
     }
 
     public ToolStripMenuItem(string text) : this()

@@ -120,6 +120,12 @@ namespace System.Windows.Forms
 
     private void ShowTooltip(Control control)
     {
+      // A control whose text was set empty or null shows no tip.
+      if (string.IsNullOrEmpty(GetToolTip(control)))
+      {
+        HideTooltip();
+        return;
+      }
       // Positions are unit-based and Show divides by DpiScale, so they are scaled to pixels here.
       // The 18-unit drop places the tip below the cursor. Example: DpiScale 1.5 and point (10,4)
       // give (15,33), which Show turns back into (10,22).

@@ -60,7 +60,12 @@ namespace System.Windows.Forms
         if (value != SelectedNode)
         {
           if (value != null)
+          {
             value.IsSelected = true;
+            // A BeforeSelect handler that cancelled leaves the node and the selection as they were.
+            if (!value.IsSelected)
+              return;
+          }
           else if (SelectedNode != null)
             SelectedNode.IsSelected = false;
 
@@ -174,7 +179,8 @@ namespace System.Windows.Forms
       // space pass through.
       control.PreviewMouseDown += (sender, e) =>
       {
-        mouseMoved = false;
+        // A double press that ended in a drag or off a node leaves no double-click behind.
+        mouseMoved = nodeDoubleClicked = false;
         // This snapshot decides later whether the click landed on an already-selected node, which
         // is what starts a rename.
         selectedNodeAtMouseDown = SelectedNode;
