@@ -16,18 +16,16 @@ namespace Welletec.Pilot.Bim.ReportCommon
 
         public static void RemoveContainer(string accessKey)
         {
-            IBimReportContainer c;
             // A missing key is ignored, so removing twice or removing an unknown key is harmless.
-            _containers.TryRemove(accessKey, out c);
+            _containers.TryRemove(accessKey, out _);
         }
 
         public static IBimReportContainer GetContainer(string accessKey)
         {
-            IBimReportContainer c;
             // An unknown key yields null rather than throwing, so callers must check the result.
-            _containers.TryGetValue(accessKey, out c);
+            _containers.TryGetValue(accessKey, out var container);
 
-            return c;
+            return container;
         }
 
     }
