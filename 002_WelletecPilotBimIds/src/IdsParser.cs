@@ -18,12 +18,12 @@ namespace Welletec.Pilot.BimIds
         /// <summary>
         /// One serializer instance is shared by all static calls.
         /// </summary>
-        private static readonly SearchSetSerializer _searchSetSerialize = new SearchSetSerializer();
+        private static readonly SearchSetSerializer _searchSetSerializer = new SearchSetSerializer();
         
         public static List<CheckerAnalyticSchemaModel> LoadAndParse(FileInfo sourceFile)
         {
             // No logger is passed, so load problems are not logged from here.
-            var ids = Xbim.InformationSpecifications.Xids.Load(sourceFile, null);
+            var ids = Xids.Load(sourceFile, null);
             return ParseSpecifications(ids);
         }
 
@@ -37,18 +37,18 @@ namespace Welletec.Pilot.BimIds
                 var ruleDescription = specification.Description;
                 // Only a MinMaxCardinality gives occurrence limits. Any other cardinality kind
                 // passes null for both MinOccurs and MaxOccurs, so the checker sees no limits.
-                var schemaModel = new CheckerAnalyticSchemaModel(ruleName, ruleDescription, (long?)cardinality?.MinOccurs, (long?)cardinality?.MaxOccurs);
+                var schemaModel = new CheckerAnalyticSchemaModel(ruleName, ruleDescription, cardinality?.MinOccurs, cardinality?.MaxOccurs);
 
                 // Applicability always adds exactly one entry. All its facets go into a single
                 // search set, so they narrow the same search together.
-                BuildSearchsetAplicability(specification.Applicability, schemaModel.Applicability);
+                BuildSearchSetApplicability(specification.Applicability, schemaModel.Applicability);
 
                 if (specification.Requirement != null)
                 {
                     // Requirements produce one entry per facet, each checked on its own. A
                     // specification without a requirement group keeps an empty Requirements list
                     // but still produces its applicability entry.
-                    BuildSearchsetRequrenments(specification.Requirement, schemaModel.Requirements);
+                    BuildSearchSetRequirements(specification.Requirement, schemaModel.Requirements);
                 }
 
                 result.Add(schemaModel);
@@ -57,24 +57,24 @@ namespace Welletec.Pilot.BimIds
             return result;
         }
 
-        private static void BuildSearchsetAplicability(FacetGroup facetGroup, List<(string, string, RequirementCardinalityOptions)> resultArray)
+        private static void BuildSearchSetApplicability(FacetGroup facetGroup, List<(string, string, RequirementCardinalityOptions)> resultArray)
         {
             var modelSearchSetBuilder = ModelSearchSetBuilder.CreateBuilder();
             var names = new List<string>();
             for (var i = 0; i < facetGroup.Facets.Count; i++)
             {
                 ParseFacet(facetGroup.Facets[i], modelSearchSetBuilder);
-                names.Add((facetGroup.Facets[i]).GetDescription());
+                names.Add(facetGroup.Facets[i].GetDescription());
             }
 
-            var state = GetSearchSetText(modelSearchSetBuilder.Build());
+            var searchSetText = GetSearchSetText(modelSearchSetBuilder.Build());
             var name = string.Join(". ", names);
             // The applicability entry never carries a cardinality. Occurrence limits apply only to
             // requirement entries.
-            resultArray.Add((name, state, null));
+            resultArray.Add((name, searchSetText, null));
         }
 
-        private static void BuildSearchsetRequrenments(FacetGroup facetGroup, List<(string, string, RequirementCardinalityOptions)> resultArray)
+        private static void BuildSearchSetRequirements(FacetGroup facetGroup, List<(string, string, RequirementCardinalityOptions)> resultArray)
         {
             for (var i = 0; i < facetGroup.Facets.Count; i++)
             {
@@ -84,20 +84,20 @@ namespace Welletec.Pilot.BimIds
                 // error.
                 var cardinality = facetGroup.RequirementOptions != null && facetGroup.RequirementOptions.Count() > i ? facetGroup.RequirementOptions[i] : null;
                 ParseFacet(facetGroup.Facets[i], modelSearchSetBuilder);
-                var name = (facetGroup.Facets[i]).GetDescription();
-                var state = GetSearchSetText(modelSearchSetBuilder.Build());
-                resultArray.Add((name, state, cardinality));
+                var name = facetGroup.Facets[i].GetDescription();
+                var searchSetText = GetSearchSetText(modelSearchSetBuilder.Build());
+                resultArray.Add((name, searchSetText, cardinality));
             }
         }
 
         private static string GetSearchSetText(SearchSetState state)
         {
-            return _searchSetSerialize.SerializeToJson(state);
+            return _searchSetSerializer.SerializeToJson(state);
         }
 
-        private static void ParseFacet(IFacet applicability, IModelSearchSetBuilder modelSearchSetBuilder)
+        private static void ParseFacet(IFacet facet, IModelSearchSetBuilder modelSearchSetBuilder)
         {
-            switch (applicability)
+            switch (facet)
             {
                 case IfcTypeFacet typeFacet:
                     {
@@ -121,23 +121,23 @@ namespace Welletec.Pilot.BimIds
                     // Only exact and pattern values become set and property names; range
                     // constraints on a name are dropped. For a pattern, the pattern text itself is
                     // used as a literal name, not matched as a regular expression.
-                    var names1 = pset.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
-                    var names2 = names.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
-                    BuildExpressions(modelSearchSetBuilder, names1, names2, value, type);
+                    var propertySetNames = pset.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
+                    var propertyNames = names.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
+                    BuildExpressions(modelSearchSetBuilder, propertySetNames, propertyNames, value, type);
                     break;
                 case AttributeFacet attributeFacet:
                     var attributeName = ParseXbimValue(attributeFacet.AttributeName, out _);
                     var attributeValue = ParseXbimValue(attributeFacet.AttributeValue, out var attributeType);
-                    var names3 = attributeName.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
+                    var attributeNames = attributeName.OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
                     // A list holding one null makes the category loop run once, giving expressions
                     // with no category. An empty list here would produce no expressions at all.
-                    BuildExpressions(modelSearchSetBuilder, new List<string>{null}, names3, attributeValue, attributeType);
+                    BuildExpressions(modelSearchSetBuilder, new List<string>{null}, attributeNames, attributeValue, attributeType);
                     break;
                 case MaterialFacet materialFacet:
-                    var names4 = ParseXbimValue(materialFacet.Value, out _).OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
+                    var materialNames = ParseXbimValue(materialFacet.Value, out _).OfType<IBimIdsSingeValue>().Select(x => x.Value.ToString()).ToList();
                     // An empty value list makes every material name an existence test (Defined)
                     // rather than an equality test.
-                    BuildExpressions(modelSearchSetBuilder, new List<string>{null}, names4, new List<IBimIdsValue>(), PropertyDataType.String);
+                    BuildExpressions(modelSearchSetBuilder, new List<string>{null}, materialNames, new List<IBimIdsValue>(), PropertyDataType.String);
                     break;
                 // PartOf facets add nothing to the builder, so they do not narrow the search.
                 case PartOfFacet _:

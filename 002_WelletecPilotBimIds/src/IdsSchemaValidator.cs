@@ -43,11 +43,11 @@ namespace Welletec.Pilot.BimIds
 
 				// With no match, group 1 is an empty string, so the version check fails and the
 				// empty string is reported.
-				var counter = ids_version_regex.Match(schema_location_value).Groups[1].Value;
+				var ids_version = ids_version_regex.Match(schema_location_value).Groups[1].Value;
 
-				if (!counter.Equals(VALID_IDS_VERSION, System.StringComparison.InvariantCultureIgnoreCase))
+				if (!ids_version.Equals(VALID_IDS_VERSION, System.StringComparison.InvariantCultureIgnoreCase))
 				{
-					version = counter;
+					version = ids_version;
 
 					return false;
 				}
