@@ -121,11 +121,11 @@ namespace CustomControls
                 for (int i = 0; i < Items.Count; i++)
                 {
                     object item = Items[i];
-                    if (item is ToolStripMenuItem itemm)
+                    if (item is ToolStripMenuItem menuItem)
                     {
                         // Quick-access items leave the menu whether they are visible or not. Only
                         // the visible ones get a toolbar button.
-                        if (itemm.Tag is System.Windows.Forms.ToolStripMenuItem tsMenuItem && tsMenuItem.QatItem)
+                        if (menuItem.Tag is System.Windows.Forms.ToolStripMenuItem tsMenuItem && tsMenuItem.QatItem)
                         {
                             if (tsMenuItem.Visible)
                                 toolStrip.Items.Add(CreateToolbarButton(tsMenuItem));

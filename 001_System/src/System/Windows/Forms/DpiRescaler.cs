@@ -39,7 +39,7 @@ namespace System.Windows.Forms
                 var controls = new List<Control>();
                 // Every control in the tree gets BeforeDpiChange before the work is posted, while
                 // the old layout is still in place.
-                fx(control, (Control c) =>
+                ForEachControl(control, (Control c) =>
                 {
                     c.BeforeDpiChange();
                     controls.Add(c);
@@ -61,7 +61,7 @@ namespace System.Windows.Forms
 
                     // Reverse order so children are scaled before parents.
                     controls.Reverse();
-                    // The list holds parents before children because fx visits a control before
+                    // The list holds parents before children because ForEachControl visits a control before
                     // its children, so the reversed list scales children first.
                     controls.ForEach((Control c) => c.AfterDpiChange(rescale));
 
@@ -81,12 +81,12 @@ namespace System.Windows.Forms
         }
 
         // applies a function to control and its children
-        internal static void fx(Control control, Action<Control> action)
+        internal static void ForEachControl(Control control, Action<Control> action)
         {
             action(control);
 
             foreach (Control c in control.Controls)
-                fx(c, action);
+                ForEachControl(c, action);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace System.Windows.Forms
     ImageList imageList;
     ColumnHeaderStyle headerStyle;
 
-    #region Public Web-Infractr Nested Type
+    #region Public Nested Types
     /// <summary>
     /// Represents the collection of string indexes of checked items contained within a ListView.
     /// </summary>
@@ -241,17 +241,17 @@ namespace System.Windows.Forms
         }
 
         // Stays true while no greater item has been found; the item is then appended at the end.
-        bool added = true;
+        bool append = true;
         for (int i = 0; i < this.Count; i++)
         {
           if (comparison.Compare(this[i], item) >= 1)
           {
             Insert(i, item);
-            added = false;
+            append = false;
             break;
           }
         }
-        if (added)
+        if (append)
           base.Add(item);
       }
 
@@ -339,7 +339,7 @@ namespace System.Windows.Forms
         selectedItems = new List<ListViewItem>();
       }
     }
-    #endregion Public Web-Infractr Nested Type
+    #endregion Public Nested Types
 
     /// <summary>
     /// Gets or sets the sorter.

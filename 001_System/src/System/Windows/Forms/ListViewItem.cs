@@ -19,7 +19,7 @@ namespace System.Windows.Forms
     /// </summary>
     private int imageIndex = -1;
 
-    #region Public Web-Infractr Nested Type
+    #region Public Nested Types
     /// <summary>
     /// Represents an item of a <see cref="T:System.Windows.Forms.ListViewItem"></see>.
     /// </summary>
@@ -104,7 +104,7 @@ namespace System.Windows.Forms
         Clear();
       }
     }
-    #endregion Public Web-Infractr Nested Type
+    #endregion Public Nested Types
 
     /// <summary>
     /// Gets or sets the text of ListViewItem.

@@ -82,7 +82,7 @@ namespace System.Windows.Forms
             // The gradient angle puts the opaque end against the owner. 0 runs left to right for
             // Right and other docks, 180 runs right to left for Left, 90 runs top to bottom for
             // Bottom, and 270 runs bottom to top for Top.
-            var type = dock == DockStyle.Left ? 180 :
+            var angle = dock == DockStyle.Left ? 180 :
                 dock == DockStyle.Bottom ? 90 :
                 dock == DockStyle.Top ? 270 : 0;
             // Only the thickness across the dock direction is set here. SetShadow makes the other
@@ -94,7 +94,7 @@ namespace System.Windows.Forms
             // The end stop is the same colour with alpha 0, so the shadow fades to transparent
             // without shifting hue.
             shadow.Background = new LinearGradientBrush(Helper.GetColor(Color),
-                Helper.GetColor(Drawing.Color.FromArgb(0, Color)), type);
+                Helper.GetColor(Drawing.Color.FromArgb(0, Color)), angle);
             shadow.InvalidateVisual();
         }
 

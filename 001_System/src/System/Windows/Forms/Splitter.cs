@@ -129,31 +129,31 @@ namespace System.Windows.Forms
             // No drag is in progress, because mouse-down found no resizable control.
             if (indicator == null) return;
 
-            var cont = GetResizableControl();
-            if (cont == null) return;
+            var resizable = GetResizableControl();
+            if (resizable == null) return;
             
             if (Dock == DockStyle.Left)
             {
                 // For a Left dock the panel lies before the splitter. Moving from 100 to 120 grows
                 // it by 20, while a Right dock shrinks it by the same amount.
-                cont.Width -= Left - indicator.Left;
+                resizable.Width -= Left - indicator.Left;
             }
             else if (Dock == DockStyle.Right)
             {
-                cont.Width += Left - indicator.Left;
+                resizable.Width += Left - indicator.Left;
             }
             else if (Dock == DockStyle.Top)
             {
-                cont.Height -= Top - indicator.Top;
+                resizable.Height -= Top - indicator.Top;
             }
             else if (Dock == DockStyle.Bottom)
             {
-                cont.Height += Top - indicator.Top;
+                resizable.Height += Top - indicator.Top;
             }
             indicator.Dispose();
             indicator = null;
             // Reports the resized control's new size, with x and y always 0.
-            OnSplitterMoved(new SplitterEventArgs(0, 0, cont.Width, cont.Height));
+            OnSplitterMoved(new SplitterEventArgs(0, 0, resizable.Width, resizable.Height));
         }
         #endregion Protected Methods
 

@@ -217,9 +217,9 @@ namespace System.Windows.Forms
       {
         if (popup.PlacementTarget != null)
         {
-          var dpi1 = Helper.GetDpiScale(panel);
-          var dpi2 = Helper.GetDpiScale(popup.PlacementTarget);
-          if (Math.Abs(dpi1 - dpi2) > 0.01)
+          var panelScale = Helper.GetDpiScale(panel);
+          var targetScale = Helper.GetDpiScale(popup.PlacementTarget);
+          if (Math.Abs(panelScale - targetScale) > 0.01)
           {
             popup.IsOpen = true;
             popup.IsOpen = false;

@@ -166,11 +166,11 @@ namespace System.Windows.Forms
           {
             RaiseAndSetIfChanged(ref isExpanded, value);
 
-            TreeViewEventArgs e1 = new TreeViewEventArgs(this);
+            TreeViewEventArgs afterArgs = new TreeViewEventArgs(this);
             if (isExpanded)
-              owner?.DoAfterExpand(e1);
+              owner?.DoAfterExpand(afterArgs);
             else 
-              owner?.DoAfterCollapse(e1);
+              owner?.DoAfterCollapse(afterArgs);
           }
         }
       }

@@ -339,8 +339,8 @@ namespace System.Windows.Forms
         TreeNode node = t.DataContext as TreeNode;
         if (node != null)
         {
-          var p = WpfHelper.BoundsRelativeTo(t, control);
-          node.SetBounds(new Drawing.Rectangle((int)(p.Left * DpiScale), (int)(p.Top * DpiScale), (int)(p.Width * DpiScale), (int)(p.Height * DpiScale)));
+          var bounds = WpfHelper.BoundsRelativeTo(t, control);
+          node.SetBounds(new Drawing.Rectangle((int)(bounds.Left * DpiScale), (int)(bounds.Top * DpiScale), (int)(bounds.Width * DpiScale), (int)(bounds.Height * DpiScale)));
         }
 
         return node;
