@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using WinDrawing = System.Windows.Forms;
 using Drawing = System.Drawing;
 
 namespace System.Windows.Forms

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using ScrollBars = System.Windows.Forms.ScrollBars;
-using WinDrawing = System.Windows.Forms;
 
 namespace System.Windows.Forms
 {
@@ -178,7 +177,7 @@ namespace System.Windows.Forms
         }
 
 
-        public override WinDrawing::BorderStyle BorderStyle
+        public override BorderStyle BorderStyle
         {
             get
             {

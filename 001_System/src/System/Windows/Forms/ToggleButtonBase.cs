@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using WinDrawing = System.Windows.Forms;
 using Drawing = System.Drawing;
 using System.Windows.Controls.Primitives;
 using System.Windows;
@@ -26,12 +25,12 @@ namespace System.Windows.Forms
             set => control.IsChecked = value;
         }
 
-        public WinDrawing::CheckState CheckState 
+        public CheckState CheckState 
         { 
-            get => control.IsChecked == true ? WinDrawing::CheckState.Checked : 
-                control.IsChecked == false ? WinDrawing::CheckState.Unchecked : WinDrawing::CheckState.Indeterminate;
+            get => control.IsChecked == true ? CheckState.Checked : 
+                control.IsChecked == false ? CheckState.Unchecked : CheckState.Indeterminate;
             // Indeterminate maps to null, which WPF accepts as a third state.
-            set => control.IsChecked = value == WinDrawing::CheckState.Checked ? true : value == WinDrawing::CheckState.Unchecked ? false : (bool?)null;
+            set => control.IsChecked = value == CheckState.Checked ? true : value == CheckState.Unchecked ? false : (bool?)null;
         }
 
         public Drawing.ContentAlignment CheckAlign { get; set; }

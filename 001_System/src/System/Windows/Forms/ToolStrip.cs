@@ -1,7 +1,6 @@
 using PresentationSource = System.Windows.PresentationSource;
 using System;
 using System.Drawing;
-using WinDrawing = System.Windows.Forms;
 using Drawing = System.Drawing;
 using System.Windows.Media;
 using System.Windows;
