@@ -824,8 +824,7 @@ namespace System.Windows.Forms
     {
       // x and y are device pixels and are divided by DpiScale into control units. Example: at
       // DpiScale 1.5, (150, 30) is tested at (100, 20).
-      var items = ItemHitTest(new System.Windows.Point((float)x / DpiScale, (float)y / DpiScale));
-      return items;
+      return ItemHitTest(new System.Windows.Point(x / DpiScale, y / DpiScale));
     }
 
     /// <summary>

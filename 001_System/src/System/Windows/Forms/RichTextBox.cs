@@ -145,15 +145,9 @@ namespace System.Windows.Forms
             }
             set
             {
-                FontFamily family;
-                double size;
-                FontStyle style;
-                FontWeight weight;
-                TextDecorationCollection decoration;
-                
                 // Every attribute is applied, even unchanged ones, so assigning a font to a mixed
                 // selection makes it uniform.
-                Helper.SetFont(value, DpiScale, out family, out size, out style, out weight, out decoration);
+                Helper.SetFont(value, DpiScale, out var family, out var size, out var style, out var weight, out var decoration);
                 control.Selection.ApplyPropertyValue(TextElement.FontFamilyProperty, family);
                 control.Selection.ApplyPropertyValue(TextElement.FontSizeProperty, size);
                 control.Selection.ApplyPropertyValue(TextElement.FontStyleProperty, style);

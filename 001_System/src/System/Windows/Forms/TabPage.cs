@@ -58,8 +58,8 @@ namespace System.Windows.Forms
         {
             control = new System.Windows.Controls.TabItem();
             SetContentControl(control);
-            ((FrameworkElement)control).HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
-            ((FrameworkElement)control).VerticalAlignment = VerticalAlignment.Stretch;
+            control.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
+            control.VerticalAlignment = VerticalAlignment.Stretch;
             // Size tracking moves from the TabItem to the content container, so the page size
             // follows the content area.
             control.SizeChanged -= Size_Changed;
@@ -67,7 +67,7 @@ namespace System.Windows.Forms
                 // Deferred through the dispatcher, so every nested control is refreshed after the
                 // current size change has been handled.
                 container.Dispatcher.InvokeAsync(new Action(() => {
-                    EnumControls(this as Control, (c) => c.Refresh());
+                    EnumControls(this, (c) => c.Refresh());
                 }));
                 Size_Changed(s, e);
             };

@@ -133,8 +133,7 @@ namespace System.Windows.Forms
           {
             RaiseAndSetIfChanged(ref isChecked, value);
 
-            var e1 = new TreeViewEventArgs(this);
-            owner?.DoAfterCheck(e1);
+            owner?.DoAfterCheck(new TreeViewEventArgs(this));
           }
         }
       }
