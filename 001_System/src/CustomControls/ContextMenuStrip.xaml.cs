@@ -75,7 +75,7 @@ namespace CustomControls
         }
 
         /// <summary>
-        /// Creates button from FastReports ToolStripMenuItem
+        /// Creates a button from a Forms ToolStripMenuItem
         /// </summary>
         /// <param name="swfMenuItem">ToolStripMenuItem</param>
         /// <returns>ToolStripButton</returns>
@@ -101,7 +101,7 @@ namespace CustomControls
         }
 
         /// <summary>
-        /// Moves buttons from ToolStrip of which FastReports ToolStripMenuItems have property QatItem active. 
+        /// Moves the Forms ToolStripMenuItems whose QatItem is set out of the menu, as buttons on the ToolStrip.
         /// </summary>
         private void MakeToolbarItems()
         {

@@ -403,7 +403,7 @@ namespace System.Windows.Forms
     }
 
     /// <summary>
-    /// Gets the collection that contains all controls that are hosted directly or indirectly inside this list control. 
+    /// Gets the hosted WPF list view.
     /// </summary>
     protected CustomControls.ListView control { get; }
 

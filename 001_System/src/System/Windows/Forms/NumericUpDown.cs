@@ -3,7 +3,7 @@ namespace System.Windows.Forms
   public partial class NumericUpDown : Control, ComponentModel.ISupportInitialize
   {
     /// <summary>
-    /// Gets the collection that contains all controls that are hosted directly or indirectly inside this control. 
+    /// Gets the hosted WPF spin box.
     /// </summary>
     protected CustomControls.NumericUpDown control { get; }
     /// <summary>
@@ -67,7 +67,7 @@ namespace System.Windows.Forms
     public HorizontalAlignment TextAlign { get; set; }
 
     /// <summary>
-    /// Occures if the value changed.
+    /// Occurs when the value changed.
     /// </summary>
     public event EventHandler ValueChanged;
 

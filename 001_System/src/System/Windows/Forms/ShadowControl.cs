@@ -5,7 +5,7 @@ using System.Windows.Media;
 namespace System.Windows.Forms
 {
     /// <summary>
-    /// Represents the shodow for the native Windows controls.
+    /// Represents the shadow for the native Windows controls.
     /// </summary>
     public class ShadowControl : Control
     {

@@ -42,7 +42,7 @@ namespace System.Windows.Forms
         public int Panel2MinSize { get; set; }
 
         /// <summary>
-        /// Gets or sets the splliter orientation.
+        /// Gets or sets the splitter orientation.
         /// </summary>
         public Forms.Orientation Orientation
         {
